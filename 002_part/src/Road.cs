@@ -405,7 +405,7 @@ public class Road : MonoBehaviour {
 	
 	//set the status of trafficPlayer and shild alarm
 	//set the status of earned to false when shild is used
-	void earnedShield(bool status){
+	public void earnedShield(bool status){
 		
 		GameObject[] setTrafficPlayers=null;
 		//find all the trafficPlayers

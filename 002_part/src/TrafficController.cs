@@ -47,7 +47,7 @@ public class TrafficController : MonoBehaviour {
 		speed = speed+spd;
 	}
 	
-	void setSpeed (int spd)
+	public void setSpeed (int spd)
 	{
 		// Requests above 300 are ignored and the current speed is kept.
 		if(spd <= 300 )
