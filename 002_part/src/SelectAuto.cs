@@ -9,7 +9,7 @@ public class SelectAuto : MonoBehaviour {
 	RaycastHit hit;
 	int joystickId;
 	Touch previousTouch;
-	bool endedTouch=false;
+	bool endedTouch=true;
 	float velocity = 0f;
 	float time = 0;
 	float acceleration = 0;
