@@ -76,15 +76,7 @@ namespace UnityEngine
 	{
 		static HashSet<KeyValuePair<BoxCollider, BoxCollider>> touching = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
 
-		static List<BoxCollider> Boxes()
-		{
-			List<BoxCollider> boxes = new List<BoxCollider>();
-			foreach (GameObject go in GameObject.Live())
-				foreach (Component c in go.components)
-					if (c is BoxCollider)
-						boxes.Add((BoxCollider)c);
-			return boxes;
-		}
+		static BoxCollider[] Boxes() { return (BoxCollider[])Object.FindObjectsOfType(typeof(BoxCollider)); }
 
 		// The nearest box on the ray.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
@@ -122,11 +114,11 @@ namespace UnityEngine
 		// OnCollisionEnter.
 		internal static void Step()
 		{
-			List<BoxCollider> boxes = Boxes();
+			BoxCollider[] boxes = Boxes();
 			HashSet<KeyValuePair<BoxCollider, BoxCollider>> now = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
 			List<KeyValuePair<BoxCollider, BoxCollider>> entered = new List<KeyValuePair<BoxCollider, BoxCollider>>();
-			for (int i = 0; i < boxes.Count; i++)
-				for (int j = i + 1; j < boxes.Count; j++)
+			for (int i = 0; i < boxes.Length; i++)
+				for (int j = i + 1; j < boxes.Length; j++)
 				{
 					KeyValuePair<BoxCollider, BoxCollider> pair = new KeyValuePair<BoxCollider, BoxCollider>(boxes[i], boxes[j]);
 					if ((boxes[i].rigidbody == null && boxes[j].rigidbody == null) || !boxes[i].Overlaps(boxes[j]))

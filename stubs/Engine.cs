@@ -111,15 +111,7 @@ namespace UnityEngine
 				Load(pendingLevel);
 		}
 
-		static List<MonoBehaviour> Scripts()
-		{
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject go in GameObject.Live())
-				foreach (Component c in go.components)
-					if (c is MonoBehaviour)
-						scripts.Add((MonoBehaviour)c);
-			return scripts;
-		}
+		static MonoBehaviour[] Scripts() { return (MonoBehaviour[])Object.FindObjectsOfType(typeof(MonoBehaviour)); }
 
 		static void Each(string message)
 		{
@@ -189,6 +181,11 @@ namespace UnityEngine
 			routines.Clear();
 			PlayerPrefs.DeleteAll();
 			Physics.Reset();
+			pressed.Clear();
+			released.Clear();
+			tapped.Clear();
+			click = null;
+			nextTouch = null;
 			Input.held.Clear();
 			Input.current = new Touch[0];
 			Input.acceleration = Vector3.zero;

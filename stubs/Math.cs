@@ -113,10 +113,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
-
-		// Set by the host and the tests to make a run repeatable.
-		public static int seed { set { generator = new System.Random(value); } }
+		static readonly System.Random generator = new System.Random();
 
 		public static float value { get { return (float)generator.NextDouble(); } }
 
