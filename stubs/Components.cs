@@ -9,14 +9,7 @@ namespace UnityEngine
 	public class Camera : Component
 	{
 		// The active camera tagged MainCamera.
-		public static Camera main
-		{
-			get
-			{
-				GameObject go = GameObject.Live().Find(g => g.tag == "MainCamera" && g.GetComponent<Camera>() != null);
-				return go == null ? null : go.GetComponent<Camera>();
-			}
-		}
+		public static Camera main { get { return Array.Find((Camera[])FindObjectsOfType(typeof(Camera)), c => c.gameObject.tag == "MainCamera"); } }
 
 		public static Camera mainCamera { get { return main; } }
 
@@ -115,13 +108,14 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			BoxCollider[] boxes = Boxes();
+			bool[] moving = Array.ConvertAll(boxes, b => b.rigidbody != null);
 			HashSet<KeyValuePair<BoxCollider, BoxCollider>> now = new HashSet<KeyValuePair<BoxCollider, BoxCollider>>();
 			List<KeyValuePair<BoxCollider, BoxCollider>> entered = new List<KeyValuePair<BoxCollider, BoxCollider>>();
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++)
 				{
 					KeyValuePair<BoxCollider, BoxCollider> pair = new KeyValuePair<BoxCollider, BoxCollider>(boxes[i], boxes[j]);
-					if ((boxes[i].rigidbody == null && boxes[j].rigidbody == null) || !boxes[i].Overlaps(boxes[j]))
+					if (!(moving[i] || moving[j]) || !boxes[i].Overlaps(boxes[j]))
 						continue;
 					now.Add(pair);
 					if (!touching.Contains(pair))
