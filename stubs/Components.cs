@@ -185,6 +185,8 @@ namespace UnityEngine
 		internal Matrix4x4(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
 
 		internal Vector3 MultiplyPoint(Vector3 v) { return position + rotation * v; }
+
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b) { return new Matrix4x4(a.MultiplyPoint(b.position), a.rotation * b.rotation); }
 	}
 
 	public class TextMesh : Component

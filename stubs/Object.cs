@@ -271,6 +271,7 @@ namespace UnityEngine
 		}
 
 		public Matrix4x4 localToWorldMatrix { get { return new Matrix4x4(position, rotation); } }
+		public Matrix4x4 worldToLocalMatrix { get { return new Matrix4x4(rotation.Inverse() * (Vector3.zero - position), rotation.Inverse()); } }
 
 		// Moves along and turns about the object's own axes.
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }

@@ -126,7 +126,7 @@ public class ComponentTests : HostTest
 	}
 
 	[Fact]
-	public void MeshCombinerJoinsTheChildrenMeshesAtTheirPlaces()
+	public void MeshCombinerJoinsTheChildrenMeshesAtTheirPlacesUnderItself()
 	{
 		GameObject whole = new GameObject("Whole");
 		whole.transform.position = new Vector3(1, 0, 0);
@@ -138,7 +138,7 @@ public class ComponentTests : HostTest
 		foreach (MeshFilter filter in whole.transform.GetComponentsInChildren<MeshFilter>())
 			filter.sharedMesh = new Mesh { vertices = new[] { new Vector3(1, 0, 0) } };
 		Frames(1);
-		Assert.Equal(new[] { new Vector3(2, 0, 0), new Vector3(1, 2, 0) }, whole.GetComponent<MeshFilter>().mesh.vertices);
+		Assert.Equal(new[] { new Vector3(1, 0, 0), new Vector3(0, 2, 0) }, whole.GetComponent<MeshFilter>().mesh.vertices);
 		Assert.False(part.active);
 		Assert.True(whole.active);
 	}

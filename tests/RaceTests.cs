@@ -92,6 +92,8 @@ public class RaceTests : HostTest
 		int score = road.score;
 		Frames(10);
 		Assert.Equal(score + 10, road.score);
+		Bus.SendMessage("OnGUI", null, SendMessageOptions.DontRequireReceiver);
+		Assert.Equal(score + 10, road.score);
 		Engine.SetTouch(TouchPhase.Began, 400, 240);
 		Frames(12);
 		Assert.Equal(150, road.speed);
@@ -123,11 +125,18 @@ public class RaceTests : HostTest
 		Engine.Key(KeyCode.RightArrow);
 		Frames(20);
 		Assert.Equal(0.3f, Bus.transform.position.x);
+		Engine.Key(KeyCode.RightArrow);
+		Frames(20);
+		Assert.Equal(0.3f, Bus.transform.position.x);
 		Engine.SetTouch(TouchPhase.Began, 400, 240);
 		Frames(1);
 		Engine.SetTouch(TouchPhase.Ended, 380, 240);
 		Frames(20);
 		Assert.Equal(0, Bus.transform.position.x);
+		Bus.GetComponent<Road>().speed = 500;
+		Engine.Key(KeyCode.LeftArrow);
+		Frames(5);
+		Assert.Equal(-0.3f, Bus.transform.position.x);
 
 		Engine.Reset();
 		PlayerPrefs.SetString("Control", "Keys");
@@ -211,6 +220,11 @@ public class RaceTests : HostTest
 		Place(cars[1], 0.3f, 21, 40);
 		Frames(1);
 		Assert.Equal(55, cars[1].speed);
+
+		Place(cars[0], 0.3f, 20, 40);
+		Place(cars[1], 0, 19, 50);
+		Frames(1);
+		Assert.Equal(40, cars[0].speed);
 	}
 
 	[Fact]
@@ -233,8 +247,8 @@ public class RaceTests : HostTest
 
 		Place(cars[0], 0, 10, 40);
 		Place(cars[1], 0.3f, 11, 40);
-		Assert.Same(cars[0], traffic.getNearMotor(cars[1]));
-		Assert.Same(cars[0], traffic.getNearMotor(cars[0]));
+		Assert.Null(traffic.getNearMotor(cars[1]));
+		Assert.Null(traffic.getNearMotor(cars[0]));
 		cars[1].transform.position = new Vector3(0, 0, 9);
 		Assert.Same(cars[1], traffic.getNearMotor(cars[0]));
 
@@ -253,12 +267,13 @@ public class RaceTests : HostTest
 		Engine.Load(3);
 		Road road = Bus.GetComponent<Road>();
 		System.Reflection.MethodInfo onSwiping = typeof(Road).GetMethod("onSwiping", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		float[,] cases = { { 1, 0.28f, 0.3f }, { 1, 0.2f, 0.2f }, { -1, 0.02f, 0 }, { -1, 0.28f, 0.28f }, { 1, 0.3f, 0.3f } };
+		// orientation, x before, x after, whether a lane lies ahead out of reach
+		float[,] cases = { { 1, 0.28f, 0.3f, 0 }, { 1, 0.2f, 0.2f, 1 }, { -1, 0.02f, 0, 0 }, { -1, 0.28f, 0.28f, 1 }, { 1, 0.3f, 0.3f, 0 } };
 		for (int i = 0; i < cases.GetLength(0); i++)
 		{
 			road.orientation = cases[i, 0];
 			Bus.transform.position = new Vector3(cases[i, 1], 0, 2);
-			Assert.Equal(cases[i, 2] == cases[i, 1], onSwiping.Invoke(road, null));
+			Assert.Equal(cases[i, 3] == 1, onSwiping.Invoke(road, null));
 			Assert.Equal(cases[i, 2], Bus.transform.position.x);
 		}
 	}

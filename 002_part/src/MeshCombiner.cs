@@ -19,7 +19,7 @@ public class MeshCombiner : MonoBehaviour
 		for(int i=0; i<meshFilters.Length; i++){
 			
 			combine[i].mesh =  meshFilters[i].sharedMesh;
-			combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+			combine[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
 			
 			// This deactivates this object as well, which is why it is reactivated at the end.
 			meshFilters[i].gameObject.active = false;

@@ -114,6 +114,9 @@ public class Road : MonoBehaviour {
 			stopGame=true;
 		}
 		
+		if (!stopGame && startGame && (!pauseGame))
+			score = (int)(score + speed/60);
+		
 		if(!stopGame && startGame)
 		{
 			// startPositionValue is the z of the next piece to place; one unit-long piece is laid
@@ -232,9 +235,6 @@ public class Road : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		if (!stopGame && startGame && (!pauseGame))
-			score = (int)(score + speed/60);
-
 		GUI.Label (new Rect ( Screen.width - 220, 20, 100, 30 ), "Score:" + score/10,scoreStyle);
 		GUI.Label (new Rect ( Screen.width - 220, 50, 100, 30 ), "Coins:" + coins,scoreStyle);
 		GUI.Label (new Rect ( Screen.width - 220, 80, 100, 30 ), "Shield time:" +shieldTime,scoreStyle);
@@ -255,26 +255,30 @@ public class Road : MonoBehaviour {
 				pauseGame=false;		
 				Time.timeScale=1;				
 				audio.Play();
-				AudioListener.volume=100;
+				AudioListener.volume=1;
 			}
 		}
 	}
 	
 	/// <summary>
-	/// Returns false and snaps to a lane once the player is within 0.03 of a lane in the direction
-	/// of motion; returns true while still between lanes.
+	/// Returns false and snaps to a lane once the player is within 0.03, or within this frame's
+	/// sideways step, of a lane in the direction of motion; returns true while a lane lies ahead
+	/// out of reach, and false when no lane lies ahead.
 	/// </summary>
 	bool onSwiping()
 	{
 		float moveTo =0;
 		float[] trackPosition = {-0.3f,0f,0.3f};
+		bool laneAhead = false;
 
 		foreach (float track in trackPosition) {
 			// Multiplying by orientation makes moveTo positive only for lanes ahead in the current
 			// swipe direction.
 			moveTo = (track - this.gameObject.transform.position.x) * orientation;
 			if (moveTo > 0){
-				if (moveTo < 0.03f) {
+				laneAhead = true;
+				// moveTo is the distance times |orientation|, so the step is scaled the same way.
+				if (moveTo < 0.03f || moveTo <= orientation*orientation*2*speed*Time.deltaTime/100) {
 					Vector3 trackPos = this.gameObject.transform.position;
 					trackPos.x = track;
 					this.gameObject.transform.position = trackPos;
@@ -283,7 +287,7 @@ public class Road : MonoBehaviour {
 
 			}				
 		}			
-		return true;
+		return laneAhead;
 	}
 	
 	void Update()

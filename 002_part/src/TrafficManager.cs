@@ -115,7 +115,7 @@ public class TrafficManager : MonoBehaviour {
 			else
 			{
 				nearMotor = getNearMotor(tempMotor);
-				if(getDist(tempMotor, nearMotor) < downDist)
+				if(nearMotor != null && getDist(tempMotor, nearMotor) < downDist)
 				{
 					psDir = getDirection(tempMotor.tr, nearMotor.tr);
 					if(psDir == PSDirect.FORWARD)
@@ -161,9 +161,8 @@ public class TrafficManager : MonoBehaviour {
 	{
 		float ret = Mathf.Infinity;
 		float temp = 0;
-		// With no other vehicle sharing this exact x, index stays 0, so motors[0] is returned,
-		// possibly the vehicle itself.
-		int index = 0;
+		// With no other vehicle sharing this exact x, index stays -1 and null is returned.
+		int index = -1;
 		for(int i = 0; i<motors.Length; i++)
 		{
 			if(motors[i] == mot)
@@ -183,7 +182,7 @@ public class TrafficManager : MonoBehaviour {
 				index = i;
 			}
 		}
-		return motors[index];
+		return index < 0 ? null : motors[index];
 	}
 
 	public PSDirect getDirection(Transform meTr, Transform otherTr)
