@@ -114,11 +114,11 @@ public class Road : MonoBehaviour {
 			stopGame=true;
 		}
 		
-		if (!stopGame && startGame && (!pauseGame))
-			score = (int)(score + speed/60);
-		
 		if(!stopGame && startGame)
 		{
+			if (!pauseGame)
+				score = (int)(score + speed/60);
+			
 			// startPositionValue is the z of the next piece to place; one unit-long piece is laid
 			// per physics step until the road reaches 30 units past the camera.
 			if(startPositionValue - Camera.mainCamera.transform.position.z<30)//init road ahead of camera
