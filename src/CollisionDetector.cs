@@ -28,19 +28,16 @@ public class CollisionDetector : MonoBehaviour {
 
 				// Clearing the x, y and z quaternion parts in turn straightens the bus after the
 				// hit.
-				int rotateZero1 = 0;
 				Quaternion playerRotation =  transform.gameObject.transform.rotation;
-				playerRotation.x = rotateZero1;
+				playerRotation.x = 0;
 				transform.gameObject.transform.rotation = playerRotation;
 
-				int rotateZero2 = 0;
 				playerRotation =  transform.gameObject.transform.rotation;
-				playerRotation.y = rotateZero2;
+				playerRotation.y = 0;
 				transform.gameObject.transform.rotation = playerRotation;
 
-				int rotateZero3 = 0;
 				playerRotation =  transform.gameObject.transform.rotation;
-				playerRotation.z = rotateZero3;
+				playerRotation.z = 0;
 				transform.gameObject.transform.rotation = playerRotation;
 				
 				roadObj.coins = roadObj.coins+1;
@@ -57,19 +54,16 @@ public class CollisionDetector : MonoBehaviour {
 
 				collisionInfo.gameObject.transform.position = new Vector3(0,0,0);
 				
-				int rotateZero1 = 0;
 				Quaternion playerRotation =  transform.gameObject.transform.rotation;
-				playerRotation.x = rotateZero1;
+				playerRotation.x = 0;
 				transform.gameObject.transform.rotation = playerRotation;
 				
-				int rotateZero2 = 0;
 				playerRotation =  transform.gameObject.transform.rotation;
-				playerRotation.y = rotateZero2;
+				playerRotation.y = 0;
 				transform.gameObject.transform.rotation = playerRotation;
 				
-				int rotateZero3 = 0;
 				playerRotation =  transform.gameObject.transform.rotation;
-				playerRotation.z = rotateZero3;
+				playerRotation.z = 0;
 				transform.gameObject.transform.rotation = playerRotation;
 
 				// Set before earnedShield is called, so the shield starts from 9.

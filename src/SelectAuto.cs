@@ -106,9 +106,7 @@ public class SelectAuto : MonoBehaviour {
 	}
 	void SwipebyArrow(bool dir)
 	{
-		bool dir1 = true;
-		
-		if (dir==dir1) {
+		if (dir) {
 			if(newPos<=-5)
 				curAuto=0;
 
@@ -150,9 +148,8 @@ public class SelectAuto : MonoBehaviour {
 					else
 						PlayerPrefs.SetString("Auto","Auto1");
 					
-					int x = -120;
 					Vector3 cameraPos = Camera.mainCamera.transform.position;
-					cameraPos.x=x;
+					cameraPos.x=-120;
 					Camera.mainCamera.transform.position = cameraPos;
 					loadGame =true;
 					Application.LoadLevel ( 3 );

@@ -86,7 +86,7 @@ public class TrafficManager : MonoBehaviour {
 			{
 				float newPosX = getBackXpos( tempMotor.tr.position.x );
 				Vector3 newPos = tempMotor.tr.position;
-				tempMotor.tr.position = newPos = new Vector3(newPosX, newPos.y, newPos.z);
+				tempMotor.tr.position = new Vector3(newPosX, newPos.y, newPos.z);
 				if(tempMotor.speed > playerInfo.speed)
 				{
 					tempMotor.setSpeed( (int)Mathf.Min(tempMotor.oldSpeed, playerInfo.speed) );
