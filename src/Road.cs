@@ -207,7 +207,7 @@ public class Road : MonoBehaviour {
 				// Holding a touch raises the target speed by 90 above the base, and the base grows
 				// by 1 for every 1500 score; for example, at score 30000 the cap is 60 + 90 + 20 =
 				// 170.
-				if(speed < min_speed + 90 + score/1500 && speed < 500)
+				if(speed < min_speed + 90 + score/1500 && speed < maxSpeed)
 					speed+=10;
 			}
 			else
