@@ -94,8 +94,8 @@ public class TrafficManager : MonoBehaviour {
 			}
 			if((tempMotor.tr.position.z - Camera.mainCamera.transform.position.z) > 30)
 			{
-				// Random.Range(-1, 2) on ints yields -1, 0 or 1, so dividing by 10 places the
-				// vehicle in lane -0.3, 0 or 0.3.
+				// Random.Range(-1, 2) on ints yields -1, 0 or 1, so times 3 and divided by 10 it
+				// places the vehicle in lane -0.3, 0 or 0.3.
 				trafficPs = Random.Range(-1, 2) * 3;
 				// More than 30 ahead of the camera, the vehicle is respawned 5 to 14 units behind
 				// the player at its original speed.
@@ -135,9 +135,9 @@ public class TrafficManager : MonoBehaviour {
 		}
 	}
 
-	public float getDist(TrafficController from1, TrafficController to2)
+	public float getDist(TrafficController from, TrafficController to)
 	{
-		return (from1.tr.position - to2.tr.position).magnitude;
+		return (from.tr.position - to.tr.position).magnitude;
 	}
 
 	public float getMinDist(TrafficController mot)
